@@ -156,7 +156,6 @@ namespace CS_LANZoo
         }
         public int ValidateProductKeyUI(string productKey, out string validatedKey)
         {
-            List<string> _;
             return ValidateProductKeyUI(productKey, out validatedKey, out _);
         }
         /// <summary>
