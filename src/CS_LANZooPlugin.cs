@@ -21,7 +21,7 @@ namespace CS_LANZoo
         public static extern int CS_LicKey_Validator(string productKey, [MarshalAs(UnmanagedType.LPWStr)] StringBuilder SerialNumber, int SerialNumber_Length,
                                              ref int iLicensedNumSeats, ref int iProductVersion, ref int iExpireDay, ref int iExpireMonth, ref int iExpireYear);
 
-        public System.Guid ZooPluginId()
+        public Guid ZooPluginId()
         {
             return new Guid("D4566C56-62B6-4AC8-AAFB-C2A3E06A993C");
         }
