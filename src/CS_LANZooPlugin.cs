@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using System.Security.Cryptography;
 using ZooPlugin;
 using System.Globalization;
 using System.Runtime.InteropServices;
-
-using System.Resources;
 
 namespace CS_LANZoo
 {
